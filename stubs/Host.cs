@@ -1,4 +1,4 @@
-// 替身:加载控件的宿主平台。只有本项目调用的成员;工程文件的 JSON 由 Newtonsoft.Json 完成
+// 替身:加载控件的宿主平台
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ using UnityEngine.UI;
 
 namespace Autofac
 {
-    //宿主按此特性把类注册到容器
     public class RegisterAttribute : Attribute
     {
         public RegisterAttribute(Type service, string key)
@@ -42,7 +41,6 @@ namespace Common
 
     public static class ResourceLoader
     {
-        //空白的占位缩略图
         public static Texture2D GetThumbnail(string name) => new Texture2D { name = name };
     }
 }
@@ -77,7 +75,7 @@ namespace Common._3dpControl
     {
     }
 
-    //工程文件:控件存为 JSON(只含其自身声明的成员),再载入工厂创建的控件
+    //工程文件:控件与 JSON
     public static class ProjectFile
     {
         private static readonly JsonSerializer Serializer = JsonSerializer.Create(new JsonSerializerSettings
@@ -133,7 +131,6 @@ namespace UICommon
 
 namespace UICommon._3dpControl
 {
-    //控件基类;Awake 与 Start 代替 Unity 的调用
     public class Control : MonoBehaviour, IControl
     {
         protected virtual void OnAwake()
@@ -198,7 +195,7 @@ namespace Inspector.UI
         public object TargetObject { get; set; }
     }
 
-    //检查器:把目标每个有标签且未隐藏的属性写到控制台
+    //检查器
     public class Editor : IEditor
     {
         public InspectorObject inspectorObject = new InspectorObject();
@@ -231,7 +228,6 @@ namespace OwnBuilt.UI
 
     public static class CardListUtil
     {
-        //列表模板:网格与开关组,每行 3 张
         public static GameObject Create()
         {
             var list = new GameObject("CardList");

@@ -1,4 +1,4 @@
-// 替身:Unity 引擎。只有本项目调用的成员,只存值,不做布局与绘制
+// 替身:Unity 引擎,只存值
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public string name { get; set; }
 
-        //销毁的对象离开其父节点
         public static void DestroyImmediate(Object obj) => (obj as GameObject)?.transform.SetParent(null);
     }
 
@@ -87,14 +86,6 @@ namespace UnityEngine
     public struct Color
     {
         public float r, g, b, a;
-
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
     }
 
     public static class Mathf
@@ -130,7 +121,7 @@ namespace UnityEngine.UI
         internal readonly List<Toggle> Toggles = new List<Toggle>();
     }
 
-    //开关:同组内打开一个,其余关闭,各自触发 onValueChanged
+    //开关:同组内打开一个,其余关闭
     public class Toggle : MonoBehaviour
     {
         private bool _isOn;
