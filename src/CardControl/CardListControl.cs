@@ -229,11 +229,11 @@ namespace CardListControl
 
         private void UpdateItems()
         {
-            int craetingContentCount = Count;
+            int currentItemCount = Count;
             int newItemCount = Col * Row;
-            if (craetingContentCount > newItemCount)
+            if (currentItemCount > newItemCount)
             {
-                for (int i = craetingContentCount; i > newItemCount; i--)
+                for (int i = currentItemCount; i > newItemCount; i--)
                 {
                     int idx = i - 1;
                     var cardControl = Cards[idx];
