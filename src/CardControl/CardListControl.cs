@@ -246,8 +246,7 @@ namespace CardListControl
                 for (var i = Cards.Count; i < newItemCount; i++)
                 {
                     CardControl.CardControl card = CreateCard();
-                    CardControl.CardSkinSuite cardSkinSuite = new CardControl.CardSkinSuite();
-                    cardSkinSuite.UpdateData(card.gameObject, true);
+                    new CardControl.CardSkinSuite().UpdateData(card.gameObject, true);
                     Cards.Add(card);
                 }
             }
